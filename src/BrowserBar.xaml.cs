@@ -1,0 +1,24 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Microsoft.Phone.Controls;
+
+namespace CalraZo
+{
+    public partial class BrowserBar : UserControl
+    {
+        public BrowserBar()
+        {
+            InitializeComponent();
+        }
+
+        private WebBrowser Browser
+        {
+            get
+            {                
+                return this.Tag as WebBrowser;
+            }
+        }
+    }
+}

@@ -1,0 +1,67 @@
+using System;
+using System.Text;
+using System.Windows;
+using Microsoft.Phone.Controls;
+using System.Windows.Controls;
+using Newtonsoft.Json.Linq;
+
+namespace CalraZo.part
+{
+    public partial class DealDesPage : PhoneApplicationPage
+    {
+        public DealDesPage()
+        {
+            InitializeComponent();
+        }
+       
+        private void PhoneApplicationPage_Loaded(object sender, RoutedEventArgs e)
+        {
+            Loaded -= PhoneApplicationPage_Loaded;
+
+            ((HyperlinkButton)header.rightLink).Content = "分享";
+
+            Deal deal = ShareManage.deal;
+
+            string key = "DealDetail-" + deal.id;
+            string strUrl = "http://www.cyvaria.com/api/v2/deal/"+deal.id+"?show=pitchHtml";
+            DownloadManager down = new DownloadManager(strUrl, onData);
+            down.Get(key, null, DownloadCallType.NoNetworkWhenCacheFound);
+            if (timer == null)
+            {
+                timer = new DealLeftTimer(this, leftLabel);
+            }
+            timer.Deal = deal;
+            timer.start();
+        }
+
+        
+        private void onData(Object sender,object e, String s)
+        {
+            JObject root = JObject.Parse(s);
+
+            JValue val = root["deal"]["pitchHtml"] as JValue;
+            String html = val.Value as string;
+
+            string path = "res/tpl.txt";
+            string con = Utils.ReadResString(path);
+            int pos = con.IndexOf("{0}");
+            StringBuilder ssb = new StringBuilder();
+            ssb.Append(con.Substring(0, pos));
+            ssb.Append(html);
+            ssb.Append(con.Substring(pos + 3));
+
+            this.browser.NavigateToString(Utils.ConvertHtmlContent(ssb.ToString()));
+        }
+
+        private DealLeftTimer timer;
+
+        private void PhoneApplicationPage_Unloaded(object sender, RoutedEventArgs e)
+        {
+            if (timer != null)
+            {
+                timer.Dispose();
+                timer = null;
+            }
+        }
+    }
+}
