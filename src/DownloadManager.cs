@@ -266,4 +266,21 @@ namespace CalraZo
 
         static private IsolatedStorageSettings store;
     }
+
+    /// <summary>
+    /// How Get and Post use the stored reply: Normal hands it over and still asks the network;
+    /// NoCacheCallback skips it; NoNetworkWhenCacheFound hands it over and asks nothing more.
+    /// </summary>
+    public enum DownloadCallType
+    {
+        Normal,
+        NoCacheCallback,
+        NoNetworkWhenCacheFound
+    }
+
+    /// <summary>
+    /// s is the reply text, or null on an error. e is the key of a stored or bundled reply, else
+    /// the client's event args.
+    /// </summary>
+    public delegate void NetOperCompletedEventHandler( object sender, object e, string s );
 }
