@@ -107,4 +107,6 @@ namespace CalraZo
             }
         }
     }
+
+    public delegate void CatChangeEventHandler(object sender, Category cat);
 }

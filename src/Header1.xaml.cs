@@ -48,6 +48,21 @@ namespace CalraZo
         }
 
 
+        /// <summary>
+        /// The right link's text.
+        /// </summary>
+        public string RightText
+        {
+            set
+            {
+                this.rightLink.Content = value;
+            }
+            get
+            {
+                return this.rightLink.Content as string;
+            }
+        }
+
         public HyperlinkButton RightLink
         {
             get {

@@ -1,0 +1,8 @@
+namespace CalraZo
+{
+    public class City : BaseModel
+    {
+        public string id { get; set; }
+        public string name { get; set; }
+    }
+}

@@ -1,0 +1,58 @@
+// Stand-ins for the Silverlight types that DealLeftTimer.cs and barcode.cs touch, for the tests on
+// .NET: DependencyObject keeps SetValue's values, its Dispatcher runs BeginInvoke's delegate at once,
+// and the controls, shapes and brushes are plain holders of the properties that the app sets.
+namespace System.Windows
+{
+    public class DependencyObject
+    {
+        private readonly Collections.Generic.Dictionary<DependencyProperty, object> values =
+            new Collections.Generic.Dictionary<DependencyProperty, object>();
+
+        public Threading.Dispatcher Dispatcher { get; } = new Threading.Dispatcher();
+
+        public void SetValue(DependencyProperty property, object value)
+        {
+            values[property] = value;
+        }
+
+        public object GetValue(DependencyProperty property)
+        {
+            return values[property];
+        }
+    }
+
+    public sealed class DependencyProperty
+    {
+    }
+
+    public class UIElement : DependencyObject
+    {
+    }
+}
+
+namespace System.Windows.Threading
+{
+    public class Dispatcher
+    {
+        public void BeginInvoke(Delegate d, params object[] args)
+        {
+            d.DynamicInvoke(args);
+        }
+    }
+}
+
+namespace System.Windows.Controls
+{
+    public class TextBlock : UIElement
+    {
+        public string Text { get; set; }
+    }
+}
+
+namespace System.Windows.Ink
+{
+}
+
+namespace System.Windows.Media.Animation
+{
+}
