@@ -180,7 +180,10 @@ namespace CalraZo
             // Expects a top-level "coupons" array; every element is cast to JObject.
             foreach (JObject m in jobj0["coupons"])
             {
-                _list.Add(BaseModel.Parse<Coupon>(m, new Coupon()));
+                Coupon coupon = BaseModel.Parse<Coupon>(m, new Coupon());
+                _list.Add(coupon);
+                // CouponDetailPage looks the coupon up here by the id it is opened with.
+                ShareManage.coupons[coupon.couponId] = coupon;
             }
             
             return _list;

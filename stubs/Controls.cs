@@ -47,6 +47,54 @@ namespace System.Windows.Controls
     {
         public string Text { get; set; }
     }
+
+    public class Canvas : UIElement
+    {
+        public static readonly DependencyProperty LeftProperty = new DependencyProperty();
+        public static readonly DependencyProperty TopProperty = new DependencyProperty();
+
+        public double Width { get; set; }
+        public double Height { get; set; }
+        public Collections.Generic.List<UIElement> Children { get; } = new Collections.Generic.List<UIElement>();
+    }
+}
+
+namespace System.Windows.Shapes
+{
+    public class Rectangle : UIElement
+    {
+        public Media.Brush Fill { get; set; }
+        public double Width { get; set; }
+        public double Height { get; set; }
+    }
+}
+
+namespace System.Windows.Media
+{
+    public class Brush
+    {
+    }
+
+    public class SolidColorBrush : Brush
+    {
+        public SolidColorBrush(Color color)
+        {
+            Color = color;
+        }
+
+        public Color Color { get; }
+    }
+
+    public struct Color
+    {
+        public byte A, R, G, B;
+    }
+
+    public static class Colors
+    {
+        public static Color Black { get; } = new Color { A = 255 };
+        public static Color White { get; } = new Color { A = 255, R = 255, G = 255, B = 255 };
+    }
 }
 
 namespace System.Windows.Ink
