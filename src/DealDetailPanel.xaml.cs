@@ -120,6 +120,18 @@ namespace CalraZo
             }
         }
 
+        private void button1_Click( object sender, RoutedEventArgs e )
+        {
+            ShareManage.deal = this.Deal;
+            Utils.Navigate( null, "/BuyDealPage.xaml" );
+        }
+
+        private void hyperlinkButton1_Click( object sender, RoutedEventArgs e )
+        {
+            ShareManage.deal = this.Deal;
+            Utils.Navigate( null, "/part/DealDesPage.xaml" );
+        }
+
         private void BusinessPhone_Click( object sender, RoutedEventArgs e )
         {
             // The number is taken back from the button's Content, which only a single-merchant

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Windows;
 using Microsoft.Phone.Controls;
+using Microsoft.Phone.Tasks;
 using System.Windows.Controls;
 using Newtonsoft.Json.Linq;
 
@@ -19,6 +20,7 @@ namespace CalraZo.part
             Loaded -= PhoneApplicationPage_Loaded;
 
             ((HyperlinkButton)header.rightLink).Content = "分享";
+            header.RightLink.Click += share_Click;
 
             Deal deal = ShareManage.deal;
 
@@ -51,6 +53,17 @@ namespace CalraZo.part
             ssb.Append(con.Substring(pos + 3));
 
             this.browser.NavigateToString(Utils.ConvertHtmlContent(ssb.ToString()));
+        }
+
+        /// <summary>
+        /// Shares the deal's title and its page on the site.
+        /// </summary>
+        private void share_Click(object sender, RoutedEventArgs e)
+        {
+            ShareLinkTask task = new ShareLinkTask();
+            task.Title = ShareManage.deal.title;
+            task.LinkUri = new Uri("http://i.cyvaria.com/deal/" + Utils.UrlEncode(ShareManage.deal.id));
+            task.Show();
         }
 
         private DealLeftTimer timer;
