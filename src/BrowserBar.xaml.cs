@@ -20,5 +20,20 @@ namespace CalraZo
                 return this.Tag as WebBrowser;
             }
         }
+
+        private void hyperlinkButton1_Click(object sender, RoutedEventArgs e)
+        {
+            Browser.InvokeScript("eval", "history.go(-1)");
+        }
+
+        private void hyperlinkButton2_Click(object sender, RoutedEventArgs e)
+        {
+            Browser.InvokeScript("eval", "history.go(1)");
+        }
+
+        private void hyperlinkButton3_Click(object sender, RoutedEventArgs e)
+        {
+            Browser.Navigate(Browser.Source);
+        }
     }
 }

@@ -79,7 +79,7 @@ namespace CalraZo
 
         private void city_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            City city = (sender as Control).Tag as City;
+            City city = (sender as ListBox).SelectedItem as City;
             if (city != null)
             {
                 ShareManage.city = city.name; 
