@@ -34,9 +34,10 @@ namespace CalraZo
             set {
                 var old = _deal;
                 _deal = value;
-                // show runs only when the reference changes. A null deal leaves the previous
-                // content on screen.
-                if ( old != value)
+                // show runs when the reference changes, or again after Unloaded has disposed the
+                // timer, so the countdown restarts when the page shows the same deal. A null deal
+                // leaves the previous content on screen.
+                if ( old != value || timer == null)
                     show( value);
             }
         }

@@ -73,7 +73,18 @@ namespace CalraZo.part
             if (timer != null)
             {
                 timer.Dispose();
-                timer = null;
+            }
+        }
+
+        /// <summary>
+        /// Unloaded stopped the countdown when the page was left; it runs again on return.
+        /// </summary>
+        protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
+        {
+            base.OnNavigatedTo(e);
+            if (timer != null)
+            {
+                timer.start();
             }
         }
     }

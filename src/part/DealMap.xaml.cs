@@ -48,6 +48,7 @@ namespace CalraZo
                 pinImage.Opacity = 0.8;
                 pinImage.Stretch = System.Windows.Media.Stretch.None;
                 this.layer.AddChild(pinImage, myPin.Location, Microsoft.Phone.Controls.Maps.PositionOrigin.Center);
+                this.layer.Children.Add(myPin);
                 this.pin = myPin;
             }
 
