@@ -53,10 +53,10 @@ namespace CalraZo
                     System.Collections.IEnumerator _enum = _cats.GetEnumerator();
                     if (_enum.MoveNext())
                     {
-                        IList<HyperlinkButton> cats0 = Utils.GetChildObjects<HyperlinkButton>(List);
-                        if (cats0.Count > 0 && cats0[0].Background != brush1)
+                        IList<HyperlinkButton> buttons = Utils.GetChildObjects<HyperlinkButton>(List);
+                        if (buttons.Count > 0 && buttons[0].Background != brush1)
                         {
-                            cats0[0].Background = brush1;
+                            buttons[0].Background = brush1;
                             CurrentCat = _enum.Current as Category;
                         }
                     }

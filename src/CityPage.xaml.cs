@@ -39,11 +39,11 @@ namespace CalraZo
 
         private void onData(object sender, object e, string s)
         {
-            JObject jobj0 = JObject.Parse(s);
+            JObject root = JObject.Parse(s);
             
             IDictionary<char, IList<City>> _cityMap = new Dictionary<char, IList<City>>();
             char _char;
-            foreach (JObject m in jobj0["divisions"])
+            foreach (JObject m in root["divisions"])
             {
                 s = (string)m["id"];
                 // Cities are grouped by the first letter of their id in upper case. An empty id

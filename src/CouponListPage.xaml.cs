@@ -175,10 +175,10 @@ namespace CalraZo
         {
             IList<Coupon> _list = new List<Coupon>();
 
-            JObject jobj0 = JObject.Parse(s);
+            JObject root = JObject.Parse(s);
             
             // Expects a top-level "coupons" array; every element is cast to JObject.
-            foreach (JObject m in jobj0["coupons"])
+            foreach (JObject m in root["coupons"])
             {
                 Coupon coupon = BaseModel.Parse<Coupon>(m, new Coupon());
                 _list.Add(coupon);

@@ -42,7 +42,7 @@ namespace CalraZo
             parent.Dispatcher.BeginInvoke(timerAction, obj);
         }
         
-        private void onTimer0(Object _obj)
+        private void showLeftTime(Object _obj)
         {
             if (Deal != null)
             {
@@ -66,7 +66,7 @@ namespace CalraZo
         {
             if (timer == null)
             {
-                timerAction = onTimer0;
+                timerAction = showLeftTime;
                 // Fires immediately, then once every 1000 ms. The null check means calling start
                 // twice does not make a second timer.
                 timer = new Timer(onTimer, timer, 0, 1000);

@@ -22,8 +22,8 @@ namespace CalraZo
           DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
             DealsListCell control = sender as DealsListCell;
-            Deal myprop = e.NewValue as Deal;
-            control.Deal = myprop;
+            Deal deal = e.NewValue as Deal;
+            control.Deal = deal;
         }
 
         private Deal _deal;
@@ -35,13 +35,13 @@ namespace CalraZo
             }
             set
             {
-                Deal _deal0 = _deal;
+                Deal old = _deal;
 
                 _deal = value;
 
                 // Redraws only when the reference changes, so setting the same Deal again does not
                 // repeat the layout work.
-                if (_deal0 != value)
+                if (old != value)
                 {
                     show(value);
                 }
@@ -64,11 +64,11 @@ namespace CalraZo
                 soldLabel.Text = deal.soldQuantity.ToString();
 
                 // after
-                Thickness _margin1 = soldLabelAfter.Margin;
+                Thickness margin = soldLabelAfter.Margin;
                 // Places the suffix 2 px after the count, using soldLabel's measured width. That
                 // width can still hold the previous text until layout runs again.
-                _margin1.Left = soldLabel.Margin.Left + soldLabel.ActualWidth + 2;
-                soldLabelAfter.Margin = _margin1;
+                margin.Left = soldLabel.Margin.Left + soldLabel.ActualWidth + 2;
+                soldLabelAfter.Margin = margin;
                 
 
                 image.Source = Utils.string2ImageSource(deal.mediumImageUrl);
