@@ -30,13 +30,7 @@ namespace CalraZo
             bool flag = false;
             if (!Utils.ContainsSourceFlag(url))
             {
-                bool isStart = false;
                 if (url.StartsWith("http://i.cyvaria.com/order/check/"))
-                {
-                    isStart = true;
-                }
-
-                if (isStart)
                 {
                     url = Utils.AppendSourceFlag(url);
                     flag = true;
@@ -61,7 +55,7 @@ namespace CalraZo
                 string orderId = Utils.ParseQueryString(uri.Query.Substring(1))["out_trade_no"];
                 orderId = orderId.Substring(0, orderId.IndexOf('-'));
                 string url = string.Format(@"http://www.cyvaria.com/api/v2/account/orderstatus?orderid={0}", orderId);
-                new DownloadManager(url, new NetOperCompletedEventHandler(onData)).Get(null, null, DownloadCallType.Normal);
+                new DownloadManager(url, onData).Get(null, null, DownloadCallType.Normal);
 
             }
             catch (Exception ex)

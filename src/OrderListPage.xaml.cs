@@ -68,7 +68,7 @@ namespace CalraZo
             {
                 if (cat.id == 1)
                 {
-                    if (            paidList == null)
+                    if (paidList == null)
                     {
                         string key = @"Order-" + ShareManage.user.id + @"-Paid";
                         this.paidList = new List<Order>();

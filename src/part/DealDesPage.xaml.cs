@@ -19,7 +19,7 @@ namespace CalraZo.part
         {
             Loaded -= PhoneApplicationPage_Loaded;
 
-            ((HyperlinkButton)header.rightLink).Content = "分享";
+            header.RightLink.Content = "分享";
             header.RightLink.Click += share_Click;
 
             Deal deal = ShareManage.deal;

@@ -38,7 +38,7 @@ namespace CalraZo
             Deal deal = ShareManage.deals[id];
             RedemptionLocations location = deal.getRedemptionLocations(0);
             Pushpin myPin = new Pushpin();
-            myPin.Location = new System.Device.Location.GeoCoordinate((double)location.lat, (double)location.lng);
+            myPin.Location = new System.Device.Location.GeoCoordinate(location.lat, location.lng);
             myPin.Content = location.name + "（" + location.address + "）";
 
             if (this.pin == null)
