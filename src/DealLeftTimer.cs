@@ -69,7 +69,7 @@ namespace CalraZo
                 timerAction = showLeftTime;
                 // Fires immediately, then once every 1000 ms. The null check means calling start
                 // twice does not make a second timer.
-                timer = new Timer(onTimer, timer, 0, 1000);
+                timer = new Timer(onTimer, null, 0, 1000);
             }
         }
 
